@@ -1,0 +1,20 @@
+using BrideRia;
+using SmartLocalization;
+using UnityEngine;
+
+public class BaseScene : Scene {
+
+	/// <summary>
+	/// If the scene is opened without the persistent "Game" object, it sends the player through
+	/// LoadingScene first and then returns here.
+	/// </summary>
+	public override void OnAwake ()
+	{
+		base.OnAwake ();
+		GameObject game = GameObject.Find ("Game");
+		if (game == null) {
+			LoadingScene.firstScene = sceneName;
+			UnityEngine.SceneManagement.SceneManager.LoadScene (typeof(LoadingScene).Name);
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using BrideRia;
+using UnityEngine;
+
+/// <summary>
+/// Buttons that switch one tile between the Shake and Normal statuses.
+/// </summary>
+public class TestScene : MonoBehaviour
+{
+	public MTTile tile;
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+	}
+
+	public void OnTest1Button()
+	{
+		tile.ChangeStatus(MTTile.Status.Shake);
+	}
+
+	public void OnTest2Button()
+	{
+		tile.ChangeStatus(MTTile.Status.Normal);
+	}
+}
