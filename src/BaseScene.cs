@@ -2,7 +2,7 @@ using BrideRia;
 using SmartLocalization;
 using UnityEngine;
 
-public class BaseScene : Scene {
+public class BaseScene : BrideRia.Scene {
 
 	/// <summary>
 	/// If the scene is opened without the persistent "Game" object, it sends the player through

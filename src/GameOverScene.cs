@@ -230,7 +230,7 @@ public class GameOverScene : BaseScene
 		int value;
 
 		MTADAwardGenerator.GenerateAward(out type, out value);
-		if (type == MTADAwardGenerator.Type.Coin)
+		if (type == MTADAwardGenerator.Type.Coins)
 		{
 			Game.player.coins += value;
 			Game.player.Save();

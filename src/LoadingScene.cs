@@ -2,7 +2,7 @@ using BrideRia;
 using SmartLocalization;
 using UnityEngine;
 
-public class LoadingScene : Scene {
+public class LoadingScene : BrideRia.Scene {
 
     private string _appleID = "YOUR_APPLE_ID";
     private string _UMengKey = "YOUR_UMENG_APP_KEY";    // 允许修改

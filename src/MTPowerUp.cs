@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// Toolbar button for one power-up type: shows the player's stock and, when clicked, asks the board
 /// to activate it.
 /// </summary>
-public class MTPowerUp : MonoBehaviour
+public class MTPowerUp : UnityEngine.MonoBehaviour
 {
     public enum Type
 	{
@@ -98,6 +98,8 @@ public class MTPowerUp : MonoBehaviour
 				Invoke("HideUsingStatus", KeepTime(type));
 			}
 		}
+		else
+			ShowBuyItemDialog();
 	}
 
 	void UpdateText()

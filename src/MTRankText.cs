@@ -25,10 +25,14 @@ public class MTRankText : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Left empty, so the placeholder rank stays as shown.
+    /// Shows the board's rank from the leaderboard manager once it is 1 or more; until then the
+    /// placeholder stays.
     /// </summary>
     void RequestRank()
     {
+        int rank = Game.gcManager.GetRank(System.Enum.GetName(typeof(BoardID), boardID));
+        if (rank >= 1)
+            textRank.text = rankText + rank;
     }
 
 }

@@ -2,7 +2,7 @@ using BrideRia;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class MTStoreItemCell : MonoBehaviour
+public class MTStoreItemCell : UnityEngine.MonoBehaviour
 {
 	public StoreItem storeItem;
 	public Text textAmount;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Buttons that switch one tile between the Shake and Normal statuses.
 /// </summary>
-public class TestScene : MonoBehaviour
+public class TestScene : UnityEngine.MonoBehaviour
 {
 	public MTTile tile;
 	void Start()

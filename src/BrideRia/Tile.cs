@@ -1,0 +1,7 @@
+namespace BrideRia
+{
+	public class Tile : MonoBehaviour
+	{
+		public int ID;
+	}
+}

@@ -1,0 +1,21 @@
+// Stand-in for UnityEngine.SocialPlatforms: the local user and score interfaces used with Social (Game Center).
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ILocalUser
+    {
+        // Signs the user in and calls back with the result.
+        void Authenticate(System.Action<bool> callback);
+
+        bool authenticated { get; }
+        string id { get; }
+        string userName { get; }
+    }
+
+    public interface IScore
+    {
+        string leaderboardID { get; set; }
+        long value { get; set; }
+        string userID { get; }
+        int rank { get; }
+    }
+}
