@@ -76,7 +76,8 @@ public class Host
                 Engine.PressGui(string.Join(" ", args));
                 break;
             case "input":
-                var field = Engine.liveObjects.FirstOrDefault(o => o.name == args[0] && o.activeInHierarchy)?.GetComponent<InputField>();
+                var field = Engine.liveObjects.Where(o => o.name == args[0] && o.activeInHierarchy)
+                    .Select(o => o.GetComponent<InputField>()).FirstOrDefault(f => f != null);
                 if (field == null) throw new ArgumentException("no input field " + args[0]);
                 field.text = string.Join(" ", args.Skip(1));
                 break;
@@ -103,21 +104,28 @@ public class Host
         return b.name + "." + string.Join("/", Methods(b));
     }
 
-    /// <summary>click METHOD, or click OBJECT METHOD; OBJECT#N picks the N-th button of that name.</summary>
+    /// <summary>click METHOD, or click OBJECT METHOD; OBJECT:N picks the N-th button of that name.</summary>
     void Click(string[] args)
     {
         string method = args[args.Length - 1];
         string target = args.Length > 1 ? args[0] : null;
         int nth = 1;
-        if (target != null && target.Contains('#'))
+        if (target != null && target.Contains(':'))
         {
-            nth = int.Parse(target.Substring(target.IndexOf('#') + 1));
-            target = target.Substring(0, target.IndexOf('#'));
+            nth = int.Parse(target.Substring(target.IndexOf(':') + 1));
+            target = target.Substring(0, target.IndexOf(':'));
         }
         var matches = ActiveButtons().Where(b => (target == null || b.name == target) && Methods(b).Contains(method)).ToList();
         if (matches.Count == 0 && target == null) matches = ActiveButtons().Where(b => b.name == method).ToList();
         if (matches.Count < nth) throw new ArgumentException("no active button " + string.Join(" ", args));
-        matches[nth - 1].onClick.Invoke();
+        try
+        {
+            matches[nth - 1].onClick.Invoke();
+        }
+        catch (Exception e)
+        {
+            Debug.LogException(e);
+        }
     }
 
     static void Tap(short row, short col)
@@ -138,9 +146,11 @@ public class Host
             if (mesh != null) output.WriteLine("{0}: {1}", go.name, mesh.text);
             var input = go.GetComponent<InputField>();
             if (input != null) output.WriteLine("{0}: [{1}]", go.name, input.text);
+            if (board != null && go.GetComponentInParent<MTBoard>() != null) continue;
             var sprite = go.GetComponent<SpriteRenderer>();
-            if (sprite != null && sprite.sprite != null && (board == null || go.GetComponentInParent<MTBoard>() == null))
-                output.WriteLine("{0}: <{1}>", go.name, sprite.sprite.name);
+            if (sprite != null && sprite.sprite != null) output.WriteLine("{0}: <{1}>", go.name, sprite.sprite.name);
+            var animator = go.GetComponent<Animator>();
+            if (animator != null && animator.state != null) output.WriteLine("{0}: ({1})", go.name, animator.state);
         }
         if (board != null && board.GetCell(new Coord(0, 0)) != null)
         {

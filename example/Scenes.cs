@@ -56,13 +56,21 @@ public static class Scenes
         return label;
     }
 
+    /// <summary>A button with its click sound (EfxButton, which needs the Game object).</summary>
     static Button Button(string name, GameObject parent, params UnityAction[] onClick)
+    {
+        var button = DevButton(name, parent, onClick);
+        Add<EfxButton>(button.gameObject).audioClip = Resources.Load<AudioClip>("Sounds/button");
+        return button;
+    }
+
+    /// <summary>A plain button, as the dev scenes have.</summary>
+    static Button DevButton(string name, GameObject parent, params UnityAction[] onClick)
     {
         var go = Obj(name, parent);
         Add<Image>(go);
         var button = Add<Button>(go);
         foreach (var call in onClick) button.onClick.AddListener(call);
-        Add<EfxButton>(go).audioClip = Resources.Load<AudioClip>("Sounds/button");
         return button;
     }
 
@@ -418,7 +426,7 @@ public static class Scenes
         var test = Add<ComboTest>(Obj("ComboTest"));
         test.goCombo = combo;
         test.flyScore = fly;
-        Button("ShowCombo", Canvas(), test.OnButton);
+        DevButton("ShowCombo", Canvas(), test.OnButton);
     }
 
     static void TestScene()
@@ -426,7 +434,7 @@ public static class Scenes
         var test = Add<TestScene>(Obj("TestScene"));
         test.tile = Tile("Tile", true).GetComponent<MTTile>();
         var canvas = Canvas();
-        Button("Test1", canvas, test.OnTest1Button);
-        Button("Test2", canvas, test.OnTest2Button);
+        DevButton("Test1", canvas, test.OnTest1Button);
+        DevButton("Test2", canvas, test.OnTest2Button);
     }
 }
