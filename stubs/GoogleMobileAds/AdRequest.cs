@@ -18,20 +18,7 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public int Width { get; private set; }
-        public int Height { get; private set; }
-
-        public AdSize(int width, int height)
-        {
-            Width = width;
-            Height = height;
-        }
-
-        // A property, not a static field: the host resets static fields between runs.
-        public static AdSize SmartBanner
-        {
-            get { return new AdSize(0, 0); }
-        }
+        public static AdSize SmartBanner = new AdSize();
     }
 
     public enum AdPosition

@@ -4,15 +4,11 @@ using GoogleMobileAds.Common;
 
 namespace GoogleMobileAds.Api
 {
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : AdClient
     {
         // Reset by the host between runs, so created on first use.
         private static RewardBasedVideoAd instance;
 
-        private bool loading;
-        private bool loaded;
-
-        public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
@@ -30,43 +26,21 @@ namespace GoogleMobileAds.Api
             }
         }
 
-        private RewardBasedVideoAd()
-        {
-        }
-
-        // Marks the video loaded and raises OnAdLoaded at the next frame; loads never fail here.
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            loading = true;
-            AdEvents.Later(() =>
-            {
-                if (!loading)
-                {
-                    return;
-                }
-                loading = false;
-                loaded = true;
-                AdEvents.Raise(OnAdLoaded, this, EventArgs.Empty);
-            });
-        }
-
-        public bool IsLoaded()
-        {
-            return loaded;
+            Load();
         }
 
         // Plays the whole video at once: OnAdStarted, OnAdRewarded ("coins", 1), OnAdClosed.
         // The video is used up. Does nothing when not loaded.
         public void Show()
         {
-            if (!loaded)
+            if (Use())
             {
-                return;
+                Raise(OnAdStarted, EventArgs.Empty);
+                Raise(OnAdRewarded, new Reward { Type = "coins", Amount = 1 });
+                Raise(OnAdClosed, EventArgs.Empty);
             }
-            loaded = false;
-            AdEvents.Raise(OnAdStarted, this, EventArgs.Empty);
-            AdEvents.Raise(OnAdRewarded, this, new Reward { Type = "coins", Amount = 1 });
-            AdEvents.Raise(OnAdClosed, this, EventArgs.Empty);
         }
     }
 }
