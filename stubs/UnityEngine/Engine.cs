@@ -50,8 +50,6 @@ namespace UnityEngine
         /// <summary>Every live GameObject, in creation order.</summary>
         public static IList<GameObject> liveObjects { get { return objects.Where(o => !o.destroyed).ToList(); } }
 
-        public static bool SceneExists(string name) { return scenes.ContainsKey(name); }
-
         /// <summary>Registers what the editor's scene file would hold: build creates its objects.</summary>
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 

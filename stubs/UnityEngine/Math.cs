@@ -10,7 +10,6 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
 
         public static Vector2 zero { get { return new Vector2(0, 0); } }
-        public static Vector2 one { get { return new Vector2(1, 1); } }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -82,7 +81,6 @@ namespace UnityEngine
     {
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
-        public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
     }
 
     public static class Random
@@ -93,7 +91,5 @@ namespace UnityEngine
 
         /// <summary>min inclusive, max exclusive, as Unity's integer Range.</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 }

@@ -86,8 +86,6 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -146,13 +144,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (var c in components)
-                if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            return null;
-        }
-
         public T GetComponentInChildren<T>()
         {
             if (activeInHierarchy || asset)
@@ -195,7 +186,6 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
     }
@@ -236,11 +226,6 @@ namespace UnityEngine
             Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
         }
 
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.invokes.Exists(i => i.target == this && i.method == methodName);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             var co = new Coroutine { owner = this };
@@ -249,16 +234,9 @@ namespace UnityEngine
             Engine.Step(co);
             return co;
         }
-
-        public void StopAllCoroutines()
-        {
-            Engine.coroutines.RemoveAll(c => c.owner == this);
-        }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform _parent;
         internal readonly List<Transform> children = new List<Transform>();
@@ -268,8 +246,6 @@ namespace UnityEngine
 
         public Transform parent { get { return _parent; } set { SetParent(value); } }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         Vector3 lossyScale
         {
@@ -329,8 +305,6 @@ namespace UnityEngine
             }
             return current;
         }
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
 
     public class RectTransform : Transform

@@ -16,7 +16,7 @@ namespace UnityEngine
         }
     }
 
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static HttpClient client = new HttpClient();
         volatile bool done;
@@ -56,7 +56,5 @@ namespace UnityEngine
         }
 
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? string.Empty); }
-
-        public void Dispose() { }
     }
 }
