@@ -17,9 +17,17 @@ public class G
     public string All;
     public int Sum, Before;
 
+    /// <summary>Each game's data folder lies under one folder, emptied when the tests start.</summary>
+    static readonly string Root = Path.Combine(Path.GetTempPath(), "tiles-tests");
+
+    static G()
+    {
+        if (Directory.Exists(Root)) Directory.Delete(Root, true);
+    }
+
     public G(string scene = null, string dir = null)
     {
-        Dir = dir ?? Directory.CreateTempSubdirectory("tiles").FullName;
+        Dir = dir ?? Directory.CreateDirectory(Path.Combine(Root, Guid.NewGuid().ToString("N"))).FullName;
         Host = new Host(Dir, scene);
         All = Host.TakeOutput();
     }
