@@ -309,20 +309,16 @@ public static class Scenes
         Button("Finish", canvas, tut.OnFinishButton);
     }
 
-    static MTPowerUp PowerUp(string name, GameObject parent, MTPowerUp.Type type, GameObject buyItem)
+    static void PowerUp(string name, GameObject parent, MTPowerUp.Type type, GameObject buyItem)
     {
-        var go = Obj(name, parent);
-        Add<Image>(go);
-        var powerUp = Add<MTPowerUp>(go);
+        var button = Button(name, parent);
+        var powerUp = Add<MTPowerUp>(button.gameObject);
         powerUp.type = type;
         powerUp.buyItemPrefab = buyItem;
-        powerUp.textAmount = Label(name + "Amount", go);
-        powerUp.imgUsingStatus = Add<Image>(Obj(name + "Using", go));
+        powerUp.textAmount = Label(name + "Amount", button.gameObject);
+        powerUp.imgUsingStatus = Add<Image>(Obj(name + "Using", button.gameObject));
         powerUp.imgUsingStatus.enabled = false;
-        var button = Add<Button>(go);
         button.onClick.AddListener(powerUp.OnClick);
-        Add<EfxButton>(go).audioClip = Resources.Load<AudioClip>("Sounds/button");
-        return powerUp;
     }
 
     static GameObject Effect(string name, GameObject parent)

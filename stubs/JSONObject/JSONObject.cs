@@ -12,19 +12,12 @@ public class JSONObject
         this.node = node;
     }
 
-    // Parses JSON text; null when the text is not valid JSON (or repeats a key in an object).
+    // Parses JSON text; null when the text is not valid JSON.
     public static JSONObject Create(string text)
     {
-        if (string.IsNullOrEmpty(text))
-        {
-            return null;
-        }
         try
         {
-            // Duplicate keys are rejected here; JsonObject would otherwise fail later, on lookup.
-            JsonDocumentOptions options = new JsonDocumentOptions { AllowDuplicateProperties = false };
-            JsonNode parsed = JsonNode.Parse(text, null, options);
-            return new JSONObject(parsed);
+            return new JSONObject(JsonNode.Parse(text));
         }
         catch (JsonException)
         {
@@ -39,7 +32,7 @@ public class JSONObject
         {
             JsonObject obj = node as JsonObject;
             JsonNode child;
-            if (obj == null || key == null || !obj.TryGetPropertyValue(key, out child))
+            if (obj == null || !obj.TryGetPropertyValue(key, out child))
             {
                 return null;
             }
@@ -54,11 +47,7 @@ public class JSONObject
         {
             JsonValue value = node as JsonValue;
             string s;
-            if (value != null && value.GetValueKind() == JsonValueKind.String && value.TryGetValue<string>(out s))
-            {
-                return s;
-            }
-            return null;
+            return value != null && value.TryGetValue<string>(out s) ? s : null;
         }
     }
 

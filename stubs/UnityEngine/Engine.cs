@@ -48,7 +48,7 @@ namespace UnityEngine
         public static event Action onFrame;
 
         /// <summary>Every live GameObject, in creation order.</summary>
-        public static IList<GameObject> liveObjects { get { return objects.Where(o => !o.destroyed).ToList(); } }
+        public static IList<GameObject> liveObjects { get { return objects.ToList(); } }
 
         /// <summary>Registers what the editor's scene file would hold: build creates its objects.</summary>
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }

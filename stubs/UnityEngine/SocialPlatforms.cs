@@ -8,13 +8,12 @@ namespace UnityEngine.SocialPlatforms
 
         bool authenticated { get; }
         string id { get; }
-        string userName { get; }
     }
 
     public interface IScore
     {
-        string leaderboardID { get; set; }
-        long value { get; set; }
+        string leaderboardID { get; }
+        long value { get; }
         string userID { get; }
         int rank { get; }
     }
