@@ -149,6 +149,8 @@ public class Host
             if (board != null && go.GetComponentInParent<MTBoard>() != null) continue;
             var sprite = go.GetComponent<SpriteRenderer>();
             if (sprite != null && sprite.sprite != null) output.WriteLine("{0}: <{1}>", go.name, sprite.sprite.name);
+            var image = go.GetComponent<Image>();
+            if (image != null && image.enabled && image.sprite != null) output.WriteLine("{0}: <{1}>", go.name, image.sprite.name);
             var animator = go.GetComponent<Animator>();
             if (animator != null && animator.state != null) output.WriteLine("{0}: ({1})", go.name, animator.state);
         }

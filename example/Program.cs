@@ -10,7 +10,7 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Application.bundleIdentifier);
+        string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), Application.bundleIdentifier);
         var host = new Host(data, args.Length > 0 ? args[0] : null);
         Console.Write(host.TakeOutput());
         string line;

@@ -305,9 +305,9 @@ public class JobTests
         var g = G.Home();
         var audio = BrideRia.Game.audioManager;
         Assert.True(Game.audioManager.bgAudioSource.isPlaying);
-        g.Run("click Sound");
+        Assert.Contains("Sound: <bt_sound_off>\n", g.Run("click Sound"));
         Assert.Equal(0, AudioListener.volume);
-        g.Run("click Sound");
+        Assert.Contains("Sound: <bt_sound_on>\n", g.Run("click Sound"));
         Assert.Equal(1, AudioListener.volume);
         g.Run("click Drop");
         Assert.True(Game.audioManager.audioSource.isPlaying);
