@@ -31,6 +31,15 @@ public class HomeScene : BaseScene
         Game.adManager.ShowBanner(false);
 	}
 
+	void OnDestroy()
+	{
+		// Opened directly, the scene is left before any manager exists.
+		if (Game.gcManager != null)
+		{
+			Game.gcManager.actionOnLeaderboardChanged = null;
+		}
+	}
+
 	public void OnDropModelButton()
 	{
 		// The first game in each mode goes to the tutorial entry for that mode in place of a

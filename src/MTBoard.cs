@@ -601,6 +601,7 @@ public class MTBoard : SquareBoard<MTTile>
         }
         else
         {
+            cell.tile.ChangeStatus(MTTile.Status.Normal);
             _audioStoneClick.Play();
         }
     }
@@ -630,6 +631,10 @@ public class MTBoard : SquareBoard<MTTile>
             selectedCell.tile.ChangeStatus(MTTile.Status.Normal);
             EnterStatusMerge(selectedCell, cell);
             selectedCell = null;
+        }
+        else
+        {
+            cell.tile.ChangeStatus(MTTile.Status.Normal);
         }
 
     }

@@ -22,8 +22,7 @@ public class MTPlayCamera : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call schedules its own reset, so an earlier pending reset can end a later status before
-    /// its time is up.
+    /// Each call replaces any pending reset with its own, so the latest status lasts its full time.
     /// </summary>
     public void EnterStatus(Status status, float resetTime = 5)
     {
@@ -33,6 +32,7 @@ public class MTPlayCamera : MonoBehaviour
             animator.Play(Enum.GetName(typeof(Status), status));
         }
 
+        CancelInvoke("ResetStatus");
         Invoke("ResetStatus", resetTime);
     }
 

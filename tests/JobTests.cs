@@ -253,6 +253,9 @@ public class JobTests
         s = g.Run("click StoreItemCell(Clone)", "wait 0.2");
         Assert.Contains("AwardTips(Clone): +100\n", s);
         Assert.Equal(100, Game.player.coins);
+        GoogleMobileAds.Api.RewardBasedVideoAd.SetSkippedForTests(true);
+        Assert.Contains("Tips: No video ad", g.Run("click StoreItemCell(Clone)", "wait 0.2"));
+        Assert.Equal(100, Game.player.coins);
         Billing.Store.SetPaidForTests(true);
         s = g.Run("click StoreItemCell(Clone):2 OnClick", "wait 0.2");
         Assert.Contains("AwardTips(Clone): +1000\n", s);

@@ -219,7 +219,9 @@ namespace BrideRia
 		public void HandleRewardBasedVideoClosed (object sender, EventArgs args)
 		{
 			Debug.Log (">>>>> HandleRewardBasedVideoClosed");
-			this.videoStatus = ADManager.VideoStatus.Closed;
+			if (this.videoStatus != ADManager.VideoStatus.Rewarded) {
+				this.videoStatus = ADManager.VideoStatus.Closed;
+			}
 		}
 
 		private void UpdateVideoStatus ()
@@ -228,6 +230,7 @@ namespace BrideRia
 			case ADManager.VideoStatus.LoadedSuccess: 
 				{
 					if (this.actionRewardVideo != null) {
+						this.videoStatus = ADManager.VideoStatus.Playing;
 						this.rewardBasedVideo.Show ();
 					} else {
 						this.videoStatus = ADManager.VideoStatus.None;
@@ -251,7 +254,8 @@ namespace BrideRia
 			case ADManager.VideoStatus.Rewarded:
 				{
 					if (this.actionRewardVideo != null) {
-						this.actionRewardVideo (string.Empty, 1);
+						bool rewarded = this.videoStatus == ADManager.VideoStatus.Rewarded;
+						this.actionRewardVideo (rewarded ? string.Empty : "closed", rewarded ? 1 : 0);
 						this.actionRewardVideo = null;
 						if (this.indicator != null) {
 							this.indicator.DestroyGameObject ();

@@ -54,6 +54,7 @@ namespace BrideRia
             {
                 audioSource.Stop();
             }
+			audioSource.enabled = Game.audioManager.efxEnabled;
         }
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace GoogleMobileAds.Api
 {
     /// <summary>
-    /// ADManager ignores Type and Amount; its callers always receive 1 after a closed video.
+    /// ADManager ignores Type and Amount; its callers receive 1 after a rewarded video, and 0 with an error when it is closed first.
     /// </summary>
     public class Reward : System.EventArgs
     {
