@@ -85,7 +85,7 @@ public class HomeScene : BaseScene
 
 	public void OnRankButton()
 	{
-		Game.gcManager.ShowLeadboardUI ();
+		Game.gcManager.ShowLeaderboardUI ();
 	}
 
 	public void OnStoreButton()

@@ -6,7 +6,7 @@ public class LoadingScene : BrideRia.Scene {
 
     private string _appleID = "YOUR_APPLE_ID";
     private string _UMengKey = "YOUR_UMENG_APP_KEY";    // 允许修改
-    private string _chanelID = "android";   	// 只能填写“ios”“android”“windows”
+    private string _channelID = "android";   	// 只能填写“ios”“android”“windows”
     private string _strOS = "gp";
 
 	/// <summary>
@@ -61,7 +61,7 @@ public class LoadingScene : BrideRia.Scene {
     {
         Game.adManager.ShowBanner(false);
         // Analytics starts only after the config callback has had a chance to override the key.
-        Umeng.Analytics.StartWithAppKeyAndChannelId(_UMengKey, _chanelID);
+        Umeng.Analytics.StartWithAppKeyAndChannelId(_UMengKey, _channelID);
         Game.instance.loadConfig(() => 
         {
             // firstScene is loaded only after the game's own config has loaded.

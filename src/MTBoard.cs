@@ -125,7 +125,7 @@ public class MTBoard : SquareBoard<MTTile>
         {
             // Drop mode places the opening tiles anywhere and then lets Drop pull them down to the
             // bottom of each column.
-            List<Cell<MTTile>> firstCells = BrideRia.Random.randomeElementsFrom(emptyCells, playConfig.StartCount);
+            List<Cell<MTTile>> firstCells = BrideRia.Random.randomElementsFrom(emptyCells, playConfig.StartCount);
 
             foreach (Cell<MTTile> cell in firstCells)
             {
@@ -142,7 +142,7 @@ public class MTBoard : SquareBoard<MTTile>
         {
             // Pop tiles start at zero scale so AniFillCells can grow them in; input stays blocked
             // until it finishes and sets Ready.
-            List<Cell<MTTile>> firstCells = BrideRia.Random.randomeElementsFrom(emptyCells, playConfig.StartCount);
+            List<Cell<MTTile>> firstCells = BrideRia.Random.randomElementsFrom(emptyCells, playConfig.StartCount);
             for (int i = 0; i < firstCells.Count; i++)
             {
                 Cell<MTTile> cell = firstCells[i];
@@ -355,8 +355,8 @@ public class MTBoard : SquareBoard<MTTile>
             return;
         }
         
-        Vector3 wordFingerPos = finger.GetWorldPosition(0);
-        Vector3 localPos = transform.InverseTransformPoint(wordFingerPos);
+        Vector3 worldFingerPos = finger.GetWorldPosition(0);
+        Vector3 localPos = transform.InverseTransformPoint(worldFingerPos);
         touchCoord = CoordByPosition(new Vector2(localPos.x, localPos.y));
 
         Debug.LogFormat("======= Down: ({0}, {1})", touchCoord.row, touchCoord.col);
@@ -380,8 +380,8 @@ public class MTBoard : SquareBoard<MTTile>
         }
 
         Coord fromCoord = touchCoords[finger.Index];
-        Vector3 wordFingerPos = finger.GetWorldPosition(0);
-        Vector3 localPos = transform.InverseTransformPoint(wordFingerPos);
+        Vector3 worldFingerPos = finger.GetWorldPosition(0);
+        Vector3 localPos = transform.InverseTransformPoint(worldFingerPos);
         Coord toCoord = CoordByPosition(new Vector2(localPos.x, localPos.y));
         // A press and release on different cells counts as a drag. It cancels the press highlight
         // and is not treated as a tap.
@@ -401,7 +401,7 @@ public class MTBoard : SquareBoard<MTTile>
         Cell<MTTile> clickedCell = GetCell(toCoord);
         if (selectedCell == null)
         {
-            TapFistCell(clickedCell);
+            TapFirstCell(clickedCell);
         }
         else
         {
@@ -575,7 +575,7 @@ public class MTBoard : SquareBoard<MTTile>
         return emptyCells.Count == 0;
     }
 
-    private void TapFistCell(Cell<MTTile> cell)
+    private void TapFirstCell(Cell<MTTile> cell)
     {
         // An armed bomb takes the next tap even when it lands on an empty cell. In that case the
         // bomb is disarmed without being used.

@@ -37,7 +37,7 @@ public class MTGenerator
         GameObject go = GameObject.Instantiate<GameObject>(tilePrefab);
         MTTile tile = go.GetComponent<MTTile>();
         tile.ID = IDManager<MTTile>.newID();
-        tile.SetupByNumbuer(value);
+        tile.SetupByNumber(value);
         // Tiles come back inactive. The caller parents and places them before activating, and
         // AniDrop relies on the inactive state.
         tile.gameObject.SetActive(false);

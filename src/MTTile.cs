@@ -35,7 +35,7 @@ public class MTTile : Tile {
         selected = false;
     }
 
-    public void SetupByNumbuer(int number)
+    public void SetupByNumber(int number)
     {
         this.number = number;
 

@@ -12,11 +12,11 @@ namespace BrideRia {
 
     public static T GetComponentOnChild<T>(this GameObject go, string name)
       where T : class {
-      var chlid = FindChild(go,name);
-      if(chlid == null)
+      var child = FindChild(go,name);
+      if(child == null)
         return null;
 
-      return chlid.GetComponent<T>();
+      return child.GetComponent<T>();
     }
 
     public static GameObject DuplicateOn(this GameObject go, GameObject parent)

@@ -51,7 +51,7 @@ namespace BrideRia
 			});
 		}
 
-		public void ShowLeadboardUI()
+		public void ShowLeaderboardUI()
 		{
 			Social.ShowLeaderboardUI();
 		}

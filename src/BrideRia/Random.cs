@@ -10,7 +10,7 @@ namespace BrideRia
 		/// <summary>
 		/// count distinct elements in random order, or all of them when the list is shorter.
 		/// </summary>
-		public static List<T> randomeElementsFrom<T>(List<T> list, int count)
+		public static List<T> randomElementsFrom<T>(List<T> list, int count)
 		{
 			List<T> rest = new List<T>(list);
 			List<T> picked = new List<T>();

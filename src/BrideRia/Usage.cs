@@ -5,7 +5,7 @@ namespace BrideRia {
   using UnityEngine.Serialization;
 
   public class Usage : MonoBehaviour {
-    private const string KeyFristRunTime = "CapKeyFristRunTime";
+    private const string KeyFirstRunTime = "CapKeyFristRunTime";
     private const string KeyLastRunTime = "CapKeyLastRunTime";
     private const string KeyRunTimeCount = "CapKeyRunTimeCount";
     public bool isFirstRun;
@@ -14,7 +14,7 @@ namespace BrideRia {
     public int runTimeCount;
 
     public override void OnAwake() {
-      string firstRunTimeStr = PlayerPrefs.GetString(KeyFristRunTime);
+      string firstRunTimeStr = PlayerPrefs.GetString(KeyFirstRunTime);
       // A missing or unparseable first-run string is treated as the first launch.
       if (DateTime.TryParse(firstRunTimeStr, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out firstRunTime)) {
         string lastRunTimeStr = PlayerPrefs.GetString(KeyLastRunTime);
@@ -28,7 +28,7 @@ namespace BrideRia {
         firstRunTime = DateTime.UtcNow;
         runTimeCount = 1;
         // Round-trip "o" format, so RoundtripKind parses it back as a UTC time.
-        PlayerPrefs.SetString(KeyFristRunTime, firstRunTime.ToString("o", CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString(KeyFirstRunTime, firstRunTime.ToString("o", CultureInfo.InvariantCulture));
       }
 
       PlayerPrefs.SetString(KeyLastRunTime,DateTime.UtcNow.ToString("o", CultureInfo.InvariantCulture));
