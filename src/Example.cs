@@ -37,14 +37,14 @@ public class Example : MonoBehaviour {
 
 		// Each button marks the start or the completion of a level under a fixed placeholder level
 		// name.
-		if (GUI.Button (new Rect((150), (100), 500, 100 ),"StartLevel")) {
+		if (GUI.Button (new Rect(150, 100, 500, 100),"StartLevel")) {
 			/// <summary>
 			/// 开始关卡：标记玩家进入关卡。
 			/// </summary>
 			/// <param name="level">Level Name.</param>
 			Umeng.GA.StartLevel("your level name");
 		}
-		if (GUI.Button (new Rect((150), (300), 500, 100 ),"FinishLevel")) {
+		if (GUI.Button (new Rect(150, 300, 500, 100),"FinishLevel")) {
 			/// <summary>
 			/// 结束关卡：标记玩家已成功完成某一关卡
 			/// </summary>

@@ -70,8 +70,8 @@ public class GameOverScene : BaseScene
         if (parameters.score > parameters.bestScore)
         {
             scoreRolling.endNumber = parameters.bestScore;
-			bestRolling.duration = scoreRolling.duration * (1f - (float)parameters.bestScore / (float)parameters.score);
-            scoreRolling.duration *= (float)parameters.bestScore / (float)parameters.score;
+			bestRolling.duration = scoreRolling.duration * (1f - (float)parameters.bestScore / parameters.score);
+            scoreRolling.duration *= (float)parameters.bestScore / parameters.score;
             scoreRolling.Run();
             // This is assigned after Run(); it still works only if NumberRolling fires OnFinished
             // at the end rather than during Run.

@@ -514,8 +514,7 @@ public class MTBoard : SquareBoard<MTTile>
         Sequence seq = DOTween.Sequence();
         foreach (Cell<MTTile> cell in cells)
         {
-            MTTile t = cell.tile;
-            seq.Join(t.transform.DOScale(Vector3.one, 0.15f));
+            seq.Join(cell.tile.transform.DOScale(Vector3.one, 0.15f));
         }
         seq.OnComplete(() => { done(); });
     }
@@ -538,17 +537,16 @@ public class MTBoard : SquareBoard<MTTile>
         Sequence seq = DOTween.Sequence();
         foreach (Cell<MTTile> cell in cells)
         {
-            Cell<MTTile> c = cell;
-            c.tile.transform.SetParent(this.transform);
+            cell.tile.transform.SetParent(this.transform);
             // Tiles that are still inactive are placed one board-height above their cell before
             // they drop.
-            if (!c.tile.gameObject.activeSelf)
+            if (!cell.tile.gameObject.activeSelf)
             {
-                c.tile.gameObject.SetActive(true);
-                float y = c.position.y + gridSize.y * rows;
-                c.tile.transform.localPosition = new Vector3(c.position.x, y, c.position.z);
+                cell.tile.gameObject.SetActive(true);
+                float y = cell.position.y + gridSize.y * rows;
+                cell.tile.transform.localPosition = new Vector3(cell.position.x, y, cell.position.z);
             }
-            seq.Join(c.tile.transform.DOLocalMove(c.position, 0.15f));
+            seq.Join(cell.tile.transform.DOLocalMove(cell.position, 0.15f));
         }
         seq.OnComplete(() => { done(); });
     }

@@ -74,9 +74,7 @@ public class PlayScene : BaseScene
             return;
 
 		board.PauseGame();
-        GameObject prefab = pauseADPrefab;
-       
-		var dialog = UI.ShowDialog(prefab, null);
+		var dialog = UI.ShowDialog(pauseADPrefab, null);
 		var dlgPause = dialog as MTPauseDialog;
 		dlgPause.ActionResumeGame = () => 
 		{
