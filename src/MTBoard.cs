@@ -321,8 +321,8 @@ public class MTBoard : SquareBoard<MTTile>
         for (int i = 0; i < tempCells.Count; i++)
         {
             Cell<MTTile> cell = tempCells[i];
-            // Only tiles of 10 or more (the stone tiles from overshooting merges) are removed.
-            if (cell.tile.number < 10)
+            // Only stones (CleanNum or more, from overshooting merges) are removed.
+            if (cell.tile.number < playConfig.CleanNum)
             {
                 continue;
             }
