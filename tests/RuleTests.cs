@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using BrideRia;
 using Xunit;
 
-/// <summary>The rules, branches and error paths the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths the game rests on.</summary>
 public class RuleTests
 {
     [Fact]
@@ -29,31 +29,31 @@ public class RuleTests
     [Fact]
     public void BoardDropsColumnsMakesStonesSkipsFullColumnsAndEndsWhenAColumnIsFull()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         g.Play("Drop");
-        Action settled = () => Assert.All(G.Tiles, c => Assert.True(c.coord.row == 0 || G.Board.GetCell(new Coord((short)(c.coord.row - 1), c.coord.col)).tile != null));
+        Action settled = () => Assert.All(HostedGame.Tiles, c => Assert.True(c.coord.row == 0 || HostedGame.Board.GetCell(new Coord((short)(c.coord.row - 1), c.coord.col)).tile != null));
         settled();
         g.Merge(n => n > 10);
         g.Run("wait 0.3");
         settled();
-        Assert.Equal(g.Before - 1, G.Tiles.Count);
-        var stone = G.Tiles.Single(c => c.tile.number > 10);
+        Assert.Equal(g.Before - 1, HostedGame.Tiles.Count);
+        var stone = HostedGame.Tiles.Single(c => c.tile.number > 10);
         Assert.Equal(g.Sum, stone.tile.number);
-        var tile = G.Tiles.First(c => c.tile.number < 10);
-        g.Run(G.Tap(stone), G.Tap(tile), G.Tap(stone), G.Tap(tile));
-        Assert.Equal(g.Before - 1, G.Tiles.Count);
+        var tile = HostedGame.Tiles.First(c => c.tile.number < 10);
+        g.Run(HostedGame.Tap(stone), HostedGame.Tap(tile), HostedGame.Tap(stone), HostedGame.Tap(tile));
+        Assert.Equal(g.Before - 1, HostedGame.Tiles.Count);
         Assert.Equal(g.Sum, stone.tile.number);
 
-        for (int i = 0; i < 180 && G.Board != null; i++)
+        for (int i = 0; i < 180 && HostedGame.Board != null; i++)
         {
-            var full = G.Tiles.GroupBy(c => c.coord.col).Where(c => c.Count() == 7).Select(c => c.Key).ToList();
+            var full = HostedGame.Tiles.GroupBy(c => c.coord.col).Where(c => c.Count() == 7).Select(c => c.Key).ToList();
             if (full.Count > 0)
             {
-                var cells = G.Board.GetBottomEmptyCells();
+                var cells = HostedGame.Board.GetBottomEmptyCells();
                 Assert.Equal(5 - full.Count, cells.Count);
                 Assert.All(cells, c => Assert.DoesNotContain(c.coord.col, full));
                 Assert.All(cells, c => Assert.Null(c.tile));
-                Assert.True(G.Tiles.Count < 35);
+                Assert.True(HostedGame.Tiles.Count < 35);
                 Assert.Contains("== GameOverScene", g.Until("== GameOverScene", 5));
                 return;
             }
@@ -80,7 +80,7 @@ public class RuleTests
     [Fact]
     public void NumberRollingClimbsToItsEndNumberAndStopsThere()
     {
-        var g = new G("GameOverScene");
+        var g = new HostedGame("GameOverScene");
         g.Until("== GameOverScene");
         var shown = new List<int>();
         for (int i = 0; i < 75; i++)
@@ -94,14 +94,14 @@ public class RuleTests
     [Fact]
     public void GameOverSplitsTheRollAtTheOldBestWhenANewBestIsScored()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         g.Play("Drop");
         g.Merge(n => n < 10);
         int first = g.Sum;
         g.Until("== GameOverScene");
         g.Run("wait 3.5", "click Replay", "wait 3");
-        while (G.Board.gameStat.score <= first) g.Merge(n => n <= 10);
-        int second = G.Board.gameStat.score;
+        while (HostedGame.Board.gameStat.score <= first) g.Merge(n => n <= 10);
+        int second = HostedGame.Board.gameStat.score;
         string s = g.Until("== GameOverScene") + g.Run("wait 3");
         Assert.Contains("Run from 0 to " + first + " in", s);
         Assert.Contains("Run from " + first + " to " + second + " in", s);
@@ -115,7 +115,7 @@ public class RuleTests
     [Fact]
     public void PlayerRefusesPurchasesShortOfCoinsAndCreditsOnlyCoinItems()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         var p = Game.player;
         p.BuyPowerUp(MTPowerUp.Type.Bomb, 1);
         Assert.Contains("Coins not enough", g.Screen);
@@ -134,17 +134,17 @@ public class RuleTests
     [Fact]
     public void ConfigFallsBackToTheCachedCopyOrToNone()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         Assert.Contains("UMeng:YOUR_UMENG_APP_KEY", g.All);
         ObscuredPrefs.SetString("Key_LocalConfig", "{\"admobBanner\":\"banner-1\",\"admobVideo\":\"video-1\",\"UMengKey\":\"umeng-1\",\"AppleID\":\"apple-1\"}");
-        var h = G.Home(g.Dir);
+        var h = HostedGame.Home(g.Dir);
         Assert.Contains("banner:banner-1\n", h.All);
         Assert.Contains("Video:video-1\n", h.All);
         Assert.Contains("AppleID:apple-1\n", h.All);
         Assert.Contains("Umeng: StartWithAppKeyAndChannelId umeng-1 android", h.All);
         Assert.Equal("banner-1", Game.adManager.bannerUnitId_iOS);
         ObscuredPrefs.SetString("Key_LocalConfig", "not json");
-        h = G.Home(g.Dir);
+        h = HostedGame.Home(g.Dir);
         Assert.Contains("Umeng: StartWithAppKeyAndChannelId YOUR_UMENG_APP_KEY android", h.All);
         Assert.Contains("== HomeScene", h.All);
         Assert.DoesNotContain("Exception", g.All + h.All);
@@ -154,8 +154,8 @@ public class RuleTests
     public void FeedbackSendsNothingWhenEmptyAndShowsANetworkErrorOnFailure()
     {
         var bodies = new List<string>();
-        using var http = G.Serve(500, bodies);
-        var g = G.Home();
+        using var http = HostedGame.Serve(500, bodies);
+        var g = HostedGame.Home();
         g.Run("click FeedbackButton");
         string s = g.Run("click Send", "wait 1");
         Assert.Contains("Content: []", s);
@@ -172,7 +172,7 @@ public class RuleTests
     [Fact]
     public void UnpaidStorePurchaseShowsPurchaseFailed()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         string s = g.Run("click Store", "click StoreItemCell(Clone):2 OnClick", "wait 0.2");
         Assert.Contains("unpaid", s);
         Assert.Contains("Alert: Purchase failed\n", g.Screen);
@@ -184,7 +184,7 @@ public class RuleTests
     [Fact]
     public void PowerUpBuyerStaysWithinZeroToHundred()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         g.Run("click BuyPowerUps");
         Assert.Contains("FreezeBuy: 0\n", g.Run("click FreezeSub"));
         for (int i = 0; i < 100; i++) g.Run("click FreezeAdd");

@@ -10,7 +10,7 @@ using BrideRia;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>One game started by the host in its own temp folder, driven by the host's commands.</summary>
-public class G
+public class HostedGame
 {
     public readonly string Dir;
     public readonly Host Host;
@@ -20,12 +20,12 @@ public class G
     /// <summary>Each game's data folder lies under one folder, emptied when the tests start.</summary>
     static readonly string Root = Path.Combine(Path.GetTempPath(), "tiles-tests");
 
-    static G()
+    static HostedGame()
     {
         if (Directory.Exists(Root)) Directory.Delete(Root, true);
     }
 
-    public G(string scene = null, string dir = null)
+    public HostedGame(string scene = null, string dir = null)
     {
         Dir = dir ?? Directory.CreateDirectory(Path.Combine(Root, Guid.NewGuid().ToString("N"))).FullName;
         Host = new Host(Dir, scene);
@@ -33,9 +33,9 @@ public class G
     }
 
     /// <summary>A start at LoadingScene, waited into HomeScene; dir repeats an earlier start's folder.</summary>
-    public static G Home(string dir = null)
+    public static HostedGame Home(string dir = null)
     {
-        var g = new G(null, dir);
+        var g = new HostedGame(null, dir);
         g.Until("== HomeScene");
         return g;
     }

@@ -5,13 +5,13 @@ using BrideRia;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job of PLAN.md, run from the host.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, run from the host.</summary>
+public class GameTests
 {
     [Fact]
     public void StartFallsBackToNoConfigStartsAnalyticsAndOpensHome()
     {
-        var g = new G();
+        var g = new HostedGame();
         Assert.Contains("== LoadingScene", g.All);
         Assert.Contains("gui label: Loading", g.All);
         string s = g.Until("== HomeScene");
@@ -27,7 +27,7 @@ public class JobTests
     {
         foreach (var scene in new[] { "HomeScene", "PlayScene", "GameOverScene" })
         {
-            var g = new G(scene);
+            var g = new HostedGame(scene);
             Assert.StartsWith("== " + scene + "\n", g.All);
             Assert.Contains("== LoadingScene", g.All);
             Assert.Contains("== " + scene, g.Until("== " + scene));
@@ -39,7 +39,7 @@ public class JobTests
     [Fact]
     public void HomeShowsNoRanksAndOpensLeaderboardStoreMoreGamesAndPowerUps()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         Assert.Contains("DropRank: World rank: --\n", g.All);
         Assert.Contains("PopRank: World rank: --\n", g.All);
         Assert.Contains("Social: leaderboard UI opened", g.Run("click Rank"));
@@ -55,7 +55,7 @@ public class JobTests
     [Fact]
     public void ModeButtonsGoThroughTheTutorialOnlyBeforeTheFirstGame()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         Assert.Contains("== TutScene", g.Run("click Pop"));
         Assert.Equal(TutScene.EnterType.FirstGamePopModel, TutScene.enterType);
         Assert.Contains("== PlayScene", g.Run("click Finish"));
@@ -75,29 +75,29 @@ public class JobTests
     [Fact]
     public void DropGameClearsScoresCombosSpawnsWarnsAndEndsOnTheGameOverScreen()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         g.Run("click Drop", "click Finish");
         Assert.Contains("ReadyGo: Ready... Go!", g.Run("wait 0.2"));
         g.Run("wait 2.8");
-        Assert.Equal(8, G.Tiles.Count);
+        Assert.Equal(8, HostedGame.Tiles.Count);
         string s = g.Merge(n => n == 10);
-        Assert.Equal(g.Before - 2, G.Tiles.Count);
+        Assert.Equal(g.Before - 2, HostedGame.Tiles.Count);
         Assert.Contains("Score: 10\n", s);
         Assert.Contains("Best: Best: 10\n", s);
         Assert.Contains("FlyScore(Clone): +10\n", s);
         s = g.Merge(n => n == 10);
         Assert.Contains("Number: <combo_2>", s);
         Assert.Contains("Score: 25\n", s);
-        int count = G.Tiles.Count;
+        int count = HostedGame.Tiles.Count;
         g.Run("wait 4.1");
-        Assert.True(G.Tiles.Count > count);
-        for (int i = 0; i < 180 && G.Board != null; i++)
+        Assert.True(HostedGame.Tiles.Count > count);
+        for (int i = 0; i < 180 && HostedGame.Board != null; i++)
         {
-            if (G.Tiles.GroupBy(c => c.coord.col).Any(c => c.Count() > 5))
+            if (HostedGame.Tiles.GroupBy(c => c.coord.col).Any(c => c.Count() > 5))
             {
                 g.Run("wait 0.3");
-                var high = G.Tiles.GroupBy(c => c.coord.col).Where(c => c.Count() > 5).Select(c => c.Key).ToList();
-                Assert.All(G.Tiles, c => Assert.Equal(high.Contains(c.coord.col), c.tile.goLight.activeSelf));
+                var high = HostedGame.Tiles.GroupBy(c => c.coord.col).Where(c => c.Count() > 5).Select(c => c.Key).ToList();
+                Assert.All(HostedGame.Tiles, c => Assert.Equal(high.Contains(c.coord.col), c.tile.goLight.activeSelf));
                 break;
             }
             g.Run("wait 0.5");
@@ -116,16 +116,16 @@ public class JobTests
     [Fact]
     public void PopGamePopsTilesIntoEmptyCellsAndEndsWhenTheBoardIsFull()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         g.Play("Pop");
-        Assert.Equal(5, G.Board.rows);
-        Assert.Equal(6, G.Tiles.Count);
+        Assert.Equal(5, HostedGame.Board.rows);
+        Assert.Equal(6, HostedGame.Tiles.Count);
         g.Run("wait 2");
-        Assert.Equal(8, G.Tiles.Count);
+        Assert.Equal(8, HostedGame.Tiles.Count);
         int most = 0;
-        for (int i = 0; i < 180 && G.Board != null; i++)
+        for (int i = 0; i < 180 && HostedGame.Board != null; i++)
         {
-            most = Math.Max(most, G.Tiles.Count);
+            most = Math.Max(most, HostedGame.Tiles.Count);
             g.Run("wait 0.5");
         }
         Assert.Equal(25, most);
@@ -136,20 +136,20 @@ public class JobTests
     [Fact]
     public void PowerUpsDoubleBombAndFreezeThenBuyMoreWithCoins()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         g.Play("Drop");
         string s = g.Run("click DoubleScore");
         Assert.Contains("PlayScene Use Powerup 【DoubleScore】", s);
         Assert.Contains("DoubleScoreAmount: 0\n", s);
         Assert.Contains("Score: " + 2 * g.Sum + "\n", g.Merge(n => n <= 10));
         g.Run("wait 5.1");
-        int count = G.Tiles.Count;
-        s = g.Run("click Bomb", G.Tap(G.Tiles[0]));
+        int count = HostedGame.Tiles.Count;
+        s = g.Run("click Bomb", HostedGame.Tap(HostedGame.Tiles[0]));
         Assert.Contains("BombAmount: 0\n", s);
-        Assert.Equal(count - 1, G.Tiles.Count);
+        Assert.Equal(count - 1, HostedGame.Tiles.Count);
         Assert.Contains("PauseTimeAmount: 0\n", g.Run("click PauseTime"));
         g.Run("wait 4.5");
-        Assert.Equal(count - 1, G.Tiles.Count);
+        Assert.Equal(count - 1, HostedGame.Tiles.Count);
 
         s = g.Run("click Bomb");
         Assert.Contains("ItemAmount: x 3\n", s);
@@ -167,31 +167,31 @@ public class JobTests
     [Fact]
     public void RemoveDeadTilesRemovesStonesWithItsTips()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         g.Play("Drop");
         Assert.Contains("Tips: No Dead Tiles!", g.Run("click RemoveDeadTiles"));
         g.Merge(n => n > 10);
-        Assert.Contains(G.Tiles, c => c.tile.number == g.Sum);
+        Assert.Contains(HostedGame.Tiles, c => c.tile.number == g.Sum);
         Assert.Contains("Tips: Remove Dead Tiles Success!", g.Run("click RemoveDeadTiles"));
-        Assert.DoesNotContain(G.Tiles, c => c.tile.number >= 10);
+        Assert.DoesNotContain(HostedGame.Tiles, c => c.tile.number >= 10);
     }
 
     [Fact]
     public void PauseStopsSpawningAndOffersContinueAwardBuyReplayAndHome()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         g.Play("Drop");
         Assert.Contains("Paused: Paused", g.Run("click Pause"));
-        int count = G.Tiles.Count;
+        int count = HostedGame.Tiles.Count;
         string s = g.Run("wait 6");
-        Assert.Equal(count, G.Tiles.Count);
+        Assert.Equal(count, HostedGame.Tiles.Count);
         Assert.Contains("WatchAD.OnWatchADButton", s);
         var p = Game.player;
         Assert.Contains("AwardAmount: +", g.Run("click WatchAD", "wait 0.5"));
         Assert.True(p.coins >= 10 || p.itemDoubleAmount + p.itemBombAmount + p.itemClockAmount == 4);
         Assert.DoesNotContain("Paused", g.Run("click Continue"));
         g.Run("wait 4");
-        Assert.True(G.Tiles.Count > count);
+        Assert.True(HostedGame.Tiles.Count > count);
         g.Run("click Pause");
         Assert.Contains("TotalPrice: 0\n", g.Run("click OnBuyPowerUpButton"));
         Assert.Contains("== PlayScene", g.Run("click Replay"));
@@ -201,7 +201,7 @@ public class JobTests
     [Fact]
     public void GameOverRollsScoreGivesTheGiftCoinsAdAwardAndMoreGamesThenReplays()
     {
-        var g = new G("GameOverScene");
+        var g = new HostedGame("GameOverScene");
         g.Until("== GameOverScene");
         Assert.False(Game.audioManager.bgAudioSource.isPlaying);
         string s = g.Run("wait 2");
@@ -226,7 +226,7 @@ public class JobTests
     [Fact]
     public void BuyPowerUpsDialogTotalsThePriceAndBuysWithCoinsOrOpensTheStore()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         Assert.DoesNotContain("BuyPowerUps.OnBuyButton", g.Run("click BuyPowerUps"));
         g.Run("click BombAdd", "click DoubleAdd");
         string s = g.Run("click BombAdd");
@@ -245,7 +245,7 @@ public class JobTests
     [Fact]
     public void StoreListsGroupOnePaysAnAdItemAndAPaidItem()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         string s = g.Run("click Store");
         Assert.Equal(4, s.Split("StoreItemCell(Clone).OnClick").Length - 1);
         Assert.Contains("Price: $9.99\n", s);
@@ -265,7 +265,7 @@ public class JobTests
     [Fact]
     public void CoinsAndRankLabelsFollowThePlayer()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         Assert.Contains("Coins: 0\n", g.All);
         Assert.Contains("Coins: 100\n", g.Run("click Store", "click StoreItemCell(Clone)", "wait 0.2"));
         g.Run("click CloseStore");
@@ -284,7 +284,7 @@ public class JobTests
     [Fact]
     public void ProfileIsSavedAndLoadedOnTheNextStart()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         g.Run("click Store", "click StoreItemCell(Clone)", "wait 0.2", "click CloseStore");
         g.Play("Drop");
         g.Run("click DoubleScore");
@@ -293,7 +293,7 @@ public class JobTests
         int best = 2 * g.Sum;
         Assert.Equal(best, Game.player.bestDropModel);
 
-        var h = G.Home(g.Dir);
+        var h = HostedGame.Home(g.Dir);
         var p = Game.player;
         Assert.Equal(new[] { 100, best, 0, 0, 1, 1, 1 }, new[] { p.coins, p.bestDropModel, p.bestPopModel, p.itemDoubleAmount, p.itemBombAmount, p.itemClockAmount, p.gameTimes });
         string s = h.Run("click Drop", "wait 3");
@@ -305,7 +305,7 @@ public class JobTests
     [Fact]
     public void SoundButtonMusicEffectsAndSavedSwitches()
     {
-        var g = G.Home();
+        var g = HostedGame.Home();
         var audio = BrideRia.Game.audioManager;
         Assert.True(Game.audioManager.bgAudioSource.isPlaying);
         Assert.Contains("Sound: <bt_sound_off>\n", g.Run("click Sound"));
@@ -328,7 +328,7 @@ public class JobTests
         audio.SetMusicEnabled(false);
         Assert.False(audio.musicSource.isPlaying);
 
-        G.Home(g.Dir);
+        HostedGame.Home(g.Dir);
         Assert.False(BrideRia.Game.audioManager.efxEnabled);
         Assert.False(BrideRia.Game.audioManager.musicEnabled);
     }
@@ -337,8 +337,8 @@ public class JobTests
     public void FeedbackIsPostedToTheAppCenterWithThanksAndTheDialogCloses()
     {
         var bodies = new List<string>();
-        using var http = G.Serve(200, bodies);
-        var g = G.Home();
+        using var http = HostedGame.Serve(200, bodies);
+        var g = HostedGame.Home();
         Assert.Contains("Content: []", g.Run("click FeedbackButton"));
         g.Run("input Content hello", "input Contact me@example.com");
         Assert.Contains("Tips: 感谢您的反馈", g.Run("click Send") + g.Until("Tips:", 5));
@@ -351,11 +351,11 @@ public class JobTests
     [Fact]
     public void UsageCountsRunsAcrossStarts()
     {
-        var g = new G();
+        var g = new HostedGame();
         var first = UnityEngine.Object.FindObjectOfType<Usage>();
         Assert.True(first.isFirstRun);
         Assert.Equal(1, first.runTimeCount);
-        var h = new G(null, g.Dir);
+        var h = new HostedGame(null, g.Dir);
         var second = UnityEngine.Object.FindObjectOfType<Usage>();
         Assert.False(second.isFirstRun);
         Assert.Equal(2, second.runTimeCount);
@@ -367,21 +367,21 @@ public class JobTests
     [Fact]
     public void DevScenesLeaderboardComboTestTestSceneAndAnalyticsExample()
     {
-        var g = new G("LeaderBoardScene");
+        var g = new HostedGame("LeaderBoardScene");
         Assert.Contains("gui: [添加GameScore]  [Load]", g.Until("== LeaderBoardScene") + g.Screen);
         Assert.Contains("Post score 123 to LeaderboardDrop: True", g.Run("gui 添加GameScore"));
         Assert.Contains("LeaderboardDrop #1 local 123", g.Run("gui Load"));
 
-        g = new G("ComboTest");
+        g = new HostedGame("ComboTest");
         Assert.Contains("Number: <combo_2>", g.Run("click ShowCombo"));
         Assert.Contains("Number: <combo_3>", g.Run("click ShowCombo"));
         Assert.DoesNotContain("Number:", g.Run("wait 3.1"));
 
-        g = new G("TestScene");
+        g = new HostedGame("TestScene");
         Assert.Contains("Tile: (Shake)", g.Run("click Test1"));
         Assert.Contains("Tile: (Normal)", g.Run("click Test2"));
 
-        g = new G("Example");
+        g = new HostedGame("Example");
         Assert.Contains("Umeng: StartWithAppKeyAndChannelId app key App Store", g.All + g.Screen);
         Assert.Contains("Umeng: StartLevel your level name", g.Run("gui StartLevel"));
         Assert.Contains("Umeng: FinishLevel your level name", g.Run("gui FinishLevel"));
@@ -393,14 +393,14 @@ public class JobTests
         var rows = CSVParser.parseResource("Store");
         Assert.Equal(5, rows.Count);
         Assert.Equal("noads", ((System.Collections.Hashtable)rows[4])["valueType"]);
-        var g = G.Home();
+        var g = HostedGame.Home();
         g.Play("Drop");
         Assert.Equal(0.5f * 750 * 1920 / 1080 / 100, UnityEngine.Object.FindObjectOfType<Camera>().orthographicSize, 3);
         var state = new FSMState("play") { enterTime = Time.time };
         g.Run("wait 2");
         Assert.Equal(2, state.runningTime, 1);
-        Assert.Equal(8, G.Tiles.Select(c => c.tile.ID).Distinct().Count());
-        Assert.Equal(1, IDManager<G>.newID());
-        Assert.Equal(2, IDManager<G>.newID());
+        Assert.Equal(8, HostedGame.Tiles.Select(c => c.tile.ID).Distinct().Count());
+        Assert.Equal(1, IDManager<HostedGame>.newID());
+        Assert.Equal(2, IDManager<HostedGame>.newID());
     }
 }
